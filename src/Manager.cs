@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityEngine.Networking;
+
+public class Manager : NetworkManager
+{
+    private int playerCount;
+
+    private NetworkConnection conn0;
+
+   
+
+    private Discovery discovery;
+
+    void Start()
+    {
+        discovery = GetComponent<Discovery>();
+          
+         Debug.Log(this.name);
+
+    }
+
+    void Update()
+    {
+    }
+
+    public override void OnServerConnect(NetworkConnection conn)
+    {
+        Debug.Log("OnPlayerConnected");
+        conn0 = conn;
+        
+        OnServerAddPlayer(conn, 0);
+    }
+
+    public override void OnServerAddPlayer(NetworkConnection conn, short playerControllerId)
+    {
+        // Needs at least one BornPositions object; the int Random.Range excludes its max, so the
+        // index stays in range.
+        GameObject[] stands = GameObject.FindGameObjectsWithTag("BornPositions");
+        //选择随机的出生点
+        GameObject go = Instantiate(playerPrefab, stands[Random.Range(0, stands.Length)].transform.position, Quaternion.identity);
+        // Post-increment: the first player gets number 0, the second 1.
+        go.GetComponent<Properties>().NetworkplayerNum = playerCount++;//设置玩家号
+        Debug.Log(playerControllerId);
+        NetworkServer.AddPlayerForConnection(conn, go, playerControllerId);
+    }
+
+    public override void OnServerDisconnect(NetworkConnection conn)
+    {
+        NetworkServer.DestroyPlayersForConnection(conn);
+        playerCount--;
+    }
+
+    public override void OnStopClient()
+    {
+        var ss = GameObject.FindGameObjectsWithTag("PlayerPanel");
+       
+        foreach (var temp in ss) {
+            Destroy(temp);
+        }
+    }
+
+    public override void OnStopServer()
+    {
+        // Reset so the next hosted session numbers players from 0 again.
+        playerCount = 0;
+    }
+}
