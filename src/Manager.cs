@@ -36,6 +36,10 @@ public class Manager : NetworkManager
         // Needs at least one BornPositions object; the int Random.Range excludes its max, so the
         // index stays in range.
         GameObject[] stands = GameObject.FindGameObjectsWithTag("BornPositions");
+        // A disconnect lowers playerCount, so skip the numbers that players still hold.
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        while (System.Array.Exists(players, p => p.GetComponent<Properties>().playerNum == playerCount))
+            playerCount++;
         //选择随机的出生点
         GameObject go = Instantiate(playerPrefab, stands[Random.Range(0, stands.Length)].transform.position, Quaternion.identity);
         // Post-increment: the first player gets number 0, the second 1.

@@ -37,11 +37,13 @@ public class GameTests
 
         scene.manager.OnServerDisconnect(first);
         Assert.Equal(new[] { players[1] }, Tagged("Player"));
+        scene.manager.OnServerConnect(new NetworkConnection());
+        Assert.Equal(new[] { 1, 2 }, Tagged("Player").Select(p => p.GetComponent<Properties>().playerNum));
         scene.manager.OnStopClient();
         Assert.Empty(Tagged("PlayerPanel"));
         scene.manager.OnStopServer();
         scene.manager.OnServerConnect(new NetworkConnection());
-        Assert.Equal(0, Tagged("Player")[1].GetComponent<Properties>().playerNum);
+        Assert.Equal(0, Tagged("Player")[2].GetComponent<Properties>().playerNum);
     }
 
     [Fact]
