@@ -35,13 +35,13 @@ public class Manager : NetworkManager
     {
         // Needs at least one BornPositions object; the int Random.Range excludes its max, so the
         // index stays in range.
-        GameObject[] stands = GameObject.FindGameObjectsWithTag("BornPositions");
+        GameObject[] bornPositions = GameObject.FindGameObjectsWithTag("BornPositions");
         // A disconnect lowers playerCount, so skip the numbers that players still hold.
         GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
         while (System.Array.Exists(players, p => p.GetComponent<Properties>().playerNum == playerCount))
             playerCount++;
         //选择随机的出生点
-        GameObject go = Instantiate(playerPrefab, stands[Random.Range(0, stands.Length)].transform.position, Quaternion.identity);
+        GameObject go = Instantiate(playerPrefab, bornPositions[Random.Range(0, bornPositions.Length)].transform.position, Quaternion.identity);
         // Post-increment: the first player gets number 0, the second 1.
         go.GetComponent<Properties>().NetworkplayerNum = playerCount++;//设置玩家号
         Debug.Log(playerControllerId);
@@ -56,10 +56,10 @@ public class Manager : NetworkManager
 
     public override void OnStopClient()
     {
-        var ss = GameObject.FindGameObjectsWithTag("PlayerPanel");
+        var panels = GameObject.FindGameObjectsWithTag("PlayerPanel");
        
-        foreach (var temp in ss) {
-            Destroy(temp);
+        foreach (var panel in panels) {
+            Destroy(panel);
         }
     }
 
