@@ -6,7 +6,7 @@ public class RandomSign : NetworkBehaviour
     private Vector3 randomPosition = Vector3.zero;
     private float time;
     public int signCountMax;
-    private int i;
+    private int area;
 
     public GameObject[] powerSign;
     // Start is called before the first frame update
@@ -27,9 +27,9 @@ public class RandomSign : NetworkBehaviour
             // when the cap is reached.
             if (GameObject.FindGameObjectsWithTag("CollectableItems").Length < signCountMax)
             {
-                // The float Range excludes 4, so i is 0 to 3 and case 4 is never reached.
-                i = (int)Random.Range(0.0f, 4.0f);
-                switch (i)
+                // The float Range excludes 4, so area is 0 to 3 and case 4 is never reached.
+                area = (int)Random.Range(0.0f, 4.0f);
+                switch (area)
                 {
                     case 0:
                         randomPosition.y = 29;
